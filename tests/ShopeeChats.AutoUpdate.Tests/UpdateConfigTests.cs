@@ -5,20 +5,17 @@ using Xunit;
 
 namespace ShopeeChats.AutoUpdate.Tests
 {
-    /// <summary>
-    /// 本地升级配置的读取与保存
-    /// </summary>
     public class UpdateConfigTests
     {
         internal const string ServerXml = "<UpdateSettings><Version>2.0</Version><Description>新版本</Description>"
-            + "<UpdateFileList><FileName>a.dll</FileName><Folder>lib</Folder><FileUrl>http://update.example/a.dll</FileUrl></UpdateFileList>"
-            + "<UpdateFileList><FileName>b.dll</FileName><Folder>plugins</Folder><FileUrl>http://update.example/b.dll</FileUrl></UpdateFileList>"
+            + "<UpdateFileList><FileName>a</FileName><Folder>lib</Folder><FileUrl>http://update.example/a</FileUrl></UpdateFileList>"
+            + "<UpdateFileList><FileName>b</FileName><Folder>plugins</Folder><FileUrl>http://update.example/b</FileUrl></UpdateFileList>"
             + "</UpdateSettings>";
 
         internal static void AssertServerSettings(UpdateSettings settings)
         {
             Assert.Equal("2.0 新版本", settings.Version + " " + settings.Description);
-            Assert.Equal(new[] { "a.dll lib http://update.example/a.dll", "b.dll plugins http://update.example/b.dll" },
+            Assert.Equal(new[] { "a lib http://update.example/a", "b plugins http://update.example/b" },
                 settings.UpdateFileList.Select(f => f.FileName + " " + f.Folder + " " + f.FileUrl));
         }
 
@@ -37,23 +34,21 @@ namespace ShopeeChats.AutoUpdate.Tests
             if (content == ServerXml)
             {
                 AssertServerSettings(settings);
+                return;
             }
-            else
-            {
-                Assert.Equal("1.0", settings.Version);
-                Assert.Null(settings.Description);
-            }
+            Assert.Equal("1.0", settings.Version);
+            Assert.Null(settings.Description);
         }
 
         [Fact]
         public void SaveSettingsWritesUpdateVerBesideProgram()
         {
             UpdateSettings data = new UpdateSettings() { Version = "3.1" };
-            data.UpdateFileList = new List<UpdateFile>() { new UpdateFile() { FileName = "c.dll" } };
+            data.UpdateFileList = new List<UpdateFile>() { new UpdateFile() { FileName = "c" } };
             UpdateConfig.SaveSettings(data);
             UpdateSettings saved = UpdateConfig.GetSettings(null);
             Assert.Equal("3.1", saved.Version);
-            Assert.Equal("c.dll", Assert.Single(saved.UpdateFileList).FileName);
+            Assert.Equal("c", Assert.Single(saved.UpdateFileList).FileName);
         }
     }
 }
